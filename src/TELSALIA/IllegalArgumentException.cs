@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace TELSALIA {
+    [StructLayout(LayoutKind.Sequential, Size = 1144)]
+    [NativeCppClass]
+    [UnsafeValueType]
+    internal struct IllegalArgumentException {
+        long m_pPtr;
+    }
+}
