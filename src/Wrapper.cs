@@ -87,6 +87,8 @@ internal class Wrapper
     bool bRet = (bool)m_methodInfoDownloadString.Invoke(m_instanceInterface, arg);
     if(bRet) {
       sStringDownloaded = (string)arg[0];
+    } else {
+      sErrorMessage = (string)arg[1];
     }
     return bRet;
   }

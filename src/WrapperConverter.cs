@@ -22,6 +22,17 @@ class WrapperConverter
         return sManagedString;
     }
 
+
+    /// <summary>
+    /// Convert a native unicode string to a C# string.
+    /// </summary>
+    /// <param name="sString"></param>
+    /// <returns></returns>
+    public static unsafe String StringUniToManaged(TELSALIA.UniString* sString)
+    {
+        return StringCToManaged(*(char**)sString);
+    }
+
     
     public static EManagedTask ConvertTask(ETask eTask)
     {
@@ -48,16 +59,16 @@ class WrapperConverter
     {
         switch (eResultInterface)
         {
-            case WrapperDialogResultPositionModification.NugetOk:
+            case WrapperDialogResultPositionModification.eDialogResultPositionModificationOk:
                 return ManagedDialogResultPositionModification.NugetOk;
 
-            case WrapperDialogResultPositionModification.NugetCancel:
+            case WrapperDialogResultPositionModification.eDialogResultPositionModificationCancel:
                 return ManagedDialogResultPositionModification.NugetCancel;
 
-            case WrapperDialogResultPositionModification.NugetCreateNew:
+            case WrapperDialogResultPositionModification.eDialogResultPositionModificationCreateNew:
                 return ManagedDialogResultPositionModification.NugetCreateNew;
 
-            case WrapperDialogResultPositionModification.NugetChangePosition:
+            case WrapperDialogResultPositionModification.eDialogResultPositionModificationChangePosition:
                 return ManagedDialogResultPositionModification.NugetChangePosition;
 
             default:
@@ -70,13 +81,13 @@ class WrapperConverter
     {
         switch (eResultInterface)
         {
-            case WrapperDialogResultDashboard.DashboardOk:
+            case WrapperDialogResultDashboard.eDialogResultDashboardOk:
                 return ManagedDialogResultDashboard.DashboardOk;
 
-            case WrapperDialogResultDashboard.DashboardCancel:
+            case WrapperDialogResultDashboard.eDialogResultDashboardCancel:
                 return ManagedDialogResultDashboard.DashboardCancel;
 
-            case WrapperDialogResultDashboard.DashboardDeleteData:
+            case WrapperDialogResultDashboard.eDialogResultDashboardDeleteData:
                 return ManagedDialogResultDashboard.DashboardDeleteData;
 
             default:
@@ -89,10 +100,10 @@ class WrapperConverter
     {
         switch (eResultInterface)
         {
-            case WrapperDialogResultProjectCreate.DialogResultProjectCreateOk:
+            case WrapperDialogResultProjectCreate.eDialogResultProjectCreateOk:
                 return ManagedDialogResultProjectCreate.DialogResultProjectCreateOk;
 
-            case WrapperDialogResultProjectCreate.DialogResultProjectCreateCancel:
+            case WrapperDialogResultProjectCreate.eDialogResultProjectCreateCancel:
                 return ManagedDialogResultProjectCreate.DialogResultProjectCreateCancel;
 
             default:
@@ -105,16 +116,16 @@ class WrapperConverter
     {
         switch (eResultInterface)
         {
-            case WrapperDialogResultPositionSelection.DialogResultPositionSelectionCancel:
+            case WrapperDialogResultPositionSelection.eDialogResultPositionSelectionCancel:
                 return ManagedDialogResultPositionSelection.DialogResultPositionSelectionCancel;
 
-            case WrapperDialogResultPositionSelection.DialogResultPositionSelectionCreateProject:
+            case WrapperDialogResultPositionSelection.eDialogResultPositionSelectionCreateProject:
                 return ManagedDialogResultPositionSelection.DialogResultPositionSelectionCreateProject;
 
-            case WrapperDialogResultPositionSelection.DialogResultPositionSelectionOk:
+            case WrapperDialogResultPositionSelection.eDialogResultPositionSelectionOk:
                 return ManagedDialogResultPositionSelection.DialogResultPositionSelectionOk;
 
-            case WrapperDialogResultPositionSelection.DialogResultPositionSelectionUseCurrentPosition:
+            case WrapperDialogResultPositionSelection.eDialogResultPositionSelectionUseCurrentPosition:
                 return ManagedDialogResultPositionSelection.DialogResultPositionSelectionUseCurrentPosition;
 
             default:
