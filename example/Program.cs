@@ -46,7 +46,7 @@ internal static class Program
         {
             fixed (char* pText = sErrorMessage)
             {
-                TELSALIA.UniString uniString;
+                GS.UniString uniString;
                 *(char**)&uniString = pText;
                 Module1.ShowMessageBoxError(&uniString);
             }

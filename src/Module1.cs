@@ -9,7 +9,7 @@ internal class Module1
 		return a;
 	}
 
-	internal static unsafe void ShowMessageBoxError([In] TELSALIA.UniString* sErrorMessage)
+	internal static unsafe void ShowMessageBoxError([In] GS.UniString* sErrorMessage)
 	{
 		try
 		{

@@ -28,7 +28,7 @@ class WrapperConverter
     /// </summary>
     /// <param name="sString"></param>
     /// <returns></returns>
-    public static unsafe String StringUniToManaged(TELSALIA.UniString* sString)
+    public static unsafe String StringUniToManaged(GS.UniString* sString)
     {
         return StringCToManaged(*(char**)sString);
     }

@@ -59,7 +59,7 @@ public class WrapperConverterTests
     {
         fixed (char* pText = "Verbindung fehlgeschlagen: ä")
         {
-            TELSALIA.UniString uniString;
+            GS.UniString uniString;
             *(char**)&uniString = pText;
             Assert.Equal("Verbindung fehlgeschlagen: ä", WrapperConverter.StringUniToManaged(&uniString));
         }

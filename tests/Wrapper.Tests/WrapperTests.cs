@@ -73,7 +73,7 @@ public class WrapperTests : IDisposable
     {
         fixed (char* pText = "Verbindung fehlgeschlagen")
         {
-            TELSALIA.UniString uniString;
+            GS.UniString uniString;
             *(char**)&uniString = pText;
             Module1.ShowMessageBoxError(&uniString);
         }

@@ -2,7 +2,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace TELSALIA {
+namespace GS {
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
     [UnsafeValueType]

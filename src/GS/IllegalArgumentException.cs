@@ -1,11 +1,11 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace TELSALIA {
-    [StructLayout(LayoutKind.Sequential, Size = 1128)]
+namespace GS {
+    [StructLayout(LayoutKind.Sequential, Size = 1144)]
     [NativeCppClass]
     [UnsafeValueType]
-    internal struct LogicErrorException {
+    internal struct IllegalArgumentException {
         long m_pPtr;
     }
 }

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace TELSALIA {
+namespace GS {
     [StructLayout(LayoutKind.Sequential, Size = 1152)]
     [NativeCppClass]
     [UnsafeValueType]

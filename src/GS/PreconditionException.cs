@@ -1,11 +1,11 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace TELSALIA {
-    [StructLayout(LayoutKind.Sequential, Size = 1144)]
+namespace GS {
+    [StructLayout(LayoutKind.Sequential, Size = 1136)]
     [NativeCppClass]
     [UnsafeValueType]
-    internal struct IllegalArgumentException {
+    internal struct PreconditionException {
         long m_pPtr;
     }
 }

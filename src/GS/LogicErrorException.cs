@@ -1,11 +1,11 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace TELSALIA {
-    [StructLayout(LayoutKind.Sequential, Size = 1136)]
+namespace GS {
+    [StructLayout(LayoutKind.Sequential, Size = 1128)]
     [NativeCppClass]
     [UnsafeValueType]
-    internal struct PreconditionException {
+    internal struct LogicErrorException {
         long m_pPtr;
     }
 }
