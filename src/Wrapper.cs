@@ -81,8 +81,8 @@ internal class Wrapper
     m_methodInfoShowMessageBoxUpdate.Invoke(m_instanceInterface, new object[] { bUpdateMandatory, bAutoUpdateActive });
   }
 
-  public bool DownloadString(ref string sStringDownloaded, ref string sErrorMessage, string sUrl, int iTimeoutAeconds) {
-    object[] arg = new object[] { null, sErrorMessage, sUrl, iTimeoutAeconds };
+  public bool DownloadString(ref string sStringDownloaded, ref string sErrorMessage, string sUrl, int iTimeoutSeconds) {
+    object[] arg = new object[] { null, sErrorMessage, sUrl, iTimeoutSeconds };
 
     bool bRet = (bool)m_methodInfoDownloadString.Invoke(m_instanceInterface, arg);
     if(bRet) {
@@ -175,8 +175,8 @@ internal class Wrapper
 
     object[] arg = new object[] { null, null, null, null, sUserNameEncrypted, sPasswordEncrypted, sBaseUrl, sUrl, sTitle, sArchicadVersion, sPlatform, input };
 
-    short sBool = (short)m_methodInfoOpenBrowserForDashboard.Invoke(m_instanceInterface, arg);
-    WrapperDialogResultDashboard eDialogResult = (WrapperDialogResultDashboard)sBool;
+    short nDialogResult = (short)m_methodInfoOpenBrowserForDashboard.Invoke(m_instanceInterface, arg);
+    WrapperDialogResultDashboard eDialogResult = (WrapperDialogResultDashboard)nDialogResult;
 
     switch(eDialogResult) {
     case WrapperDialogResultDashboard.eDialogResultDashboardOk:
@@ -217,8 +217,8 @@ internal class Wrapper
 
     object[] arg = new object[] { null, null, null, null, sUserNameEncrypted, sPasswordEncrypted, sBaseUrl, sUrl, sPostData, sTitle, sArchicadVersion, sPlatform, input };
 
-    short sInt = (short)m_methodInfoOpenBrowserForPositionModification.Invoke(m_instanceInterface, arg);
-    WrapperDialogResultPositionModification eDialogResult = (WrapperDialogResultPositionModification)sInt;
+    short nDialogResult = (short)m_methodInfoOpenBrowserForPositionModification.Invoke(m_instanceInterface, arg);
+    WrapperDialogResultPositionModification eDialogResult = (WrapperDialogResultPositionModification)nDialogResult;
 
     switch(eDialogResult) {
     case WrapperDialogResultPositionModification.eDialogResultPositionModificationOk: {
