@@ -3,18 +3,17 @@ using System.Runtime.InteropServices;
 
 internal class Module1
 {
-	internal static unsafe API_AttributeIndex* ACAPI_CreateAttributeIndex([Out] API_AttributeIndex* a, [In] int index)
+	internal static unsafe API_AttributeIndex* ACAPI_CreateAttributeIndex([Out] API_AttributeIndex* pAttributeIndex, [In] int index)
 	{
-		*(int*)a = index;
-		return a;
+		*(int*)pAttributeIndex = index;
+		return pAttributeIndex;
 	}
 
 	internal static unsafe void ShowMessageBoxError([In] GS.UniString* sErrorMessage)
 	{
 		try
 		{
-			string sErrorMessage2 = WrapperConverter.StringUniToManaged(sErrorMessage);
-			Wrapper.Instance().ShowMessageBoxError(sErrorMessage2);
+			Wrapper.Instance().ShowMessageBoxError(WrapperConverter.StringUniToManaged(sErrorMessage));
 		}
 		catch (Exception)
 		{
