@@ -229,7 +229,7 @@ class WrapperProjectPositionOut
             m_sPositionShortDescr = reader.ReadString();
             m_eTask = (ETask)reader.ReadInt32();
 
-            int iLength = Convert.ToInt32(reader.ReadInt32());
+            int iLength = reader.ReadInt32();
             m_data = reader.ReadBytes(iLength);
 
             return true;
